@@ -139,6 +139,8 @@ public class Weapon : MonoBehaviour
 
     private void Start()
     {
+        // Puts back the magazine OnEnable drew just before, so the first load takes only one.
+        ammo += loadedBullets;
         if(type == WeaponType.Grenade)
         {
             // Grenade count comes from saved prefs, default 6, before the first magazine is drawn

@@ -44,12 +44,12 @@ public class GameTests
         scene.Shoot();
         Assert.True(scene.rifle.GetComponent<Animator>().GetBool("Shoot") && scene.rifle.shell.isPlaying && scene.rifle.smoke.isPlaying);
         Assert.False(scene.rifle.muzzle.gameObject.activeSelf);
-        Assert.Equal((6, 82, 80), (scene.rifle.loadedBullets, scene.rifle.ammo, scene.man.health));
+        Assert.Equal((6, 88, 80), (scene.rifle.loadedBullets, scene.rifle.ammo, scene.man.health));
         Assert.Equal(100, scene.crate.velocity.z, 3);
         scene.hand.ShootGunFx();
         Assert.Equal((1, "无限制  "), (scene.hand.loadedBullets, scene.counter.text));
         scene.rifle.ShootGunFx();
-        Assert.Equal("5/82", scene.counter.text);
+        Assert.Equal("5/88", scene.counter.text);
     }
 
     [Fact]
