@@ -102,13 +102,13 @@ public class Loader : MonoBehaviour
     }
 
     /// <summary>
-    /// a is the wait in seconds and b is the scene build index, which is cast back to int.
+    /// Waits time seconds, then loads the scene with build index level.
     /// </summary>
-    IEnumerator LoadingThings(float a, float b)
+    IEnumerator LoadingThings(int time, int level)
     {
-        yield return new WaitForSeconds(a);
+        yield return new WaitForSeconds(time);
 
-        AsyncOperation async = SceneManager.LoadSceneAsync((int)b);
+        AsyncOperation async = SceneManager.LoadSceneAsync(level);
 
         // Load the scene
         while (!async.isDone)
