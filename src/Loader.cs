@@ -17,7 +17,7 @@ public class Loader : MonoBehaviour
     public Vector3 backR;
     public float slideSpeed = 0.1f;
 
-    CanvasGroup alpha;
+    CanvasGroup canvasGroup;
     Transform background;
     Transform dude;
 
@@ -29,7 +29,7 @@ public class Loader : MonoBehaviour
     {
         Instance = this;
         myAudio = GetComponent<AudioSource>();
-        alpha = GetComponentInChildren<CanvasGroup>();
+        canvasGroup = GetComponentInChildren<CanvasGroup>();
     }
 
     void Start()
@@ -84,7 +84,7 @@ public class Loader : MonoBehaviour
         {
             // At a rate of 10 per second the fade takes about 0.1 s. The volume rate of 1 per
             // second takes about 1 s to reach full.
-            alpha.alpha = Mathf.MoveTowards(alpha.alpha, 1, Time.deltaTime * 10);
+            canvasGroup.alpha = Mathf.MoveTowards(canvasGroup.alpha, 1, Time.deltaTime * 10);
             myAudio.volume = Mathf.MoveTowards(myAudio.volume, 1, Time.deltaTime);
 
             dude.Translate(Vector3.right * Time.deltaTime * slideSpeed);
@@ -96,7 +96,7 @@ public class Loader : MonoBehaviour
         }
         else
         {
-            alpha.alpha = Mathf.MoveTowards(alpha.alpha, 0, Time.deltaTime * 10);
+            canvasGroup.alpha = Mathf.MoveTowards(canvasGroup.alpha, 0, Time.deltaTime * 10);
             myAudio.volume = Mathf.MoveTowards(myAudio.volume, 0, Time.deltaTime);
         }
     }
