@@ -56,14 +56,14 @@ public class Look : MonoBehaviour
         _oldSensi = sensitivity;
     }
 
-    public void SetRecoil(float a)
+    public void SetRecoil(float amount)
     {
-        recoil = a;
+        recoil = amount;
     }
 
-    public void SetYaw(float a)
+    public void SetYaw(float yaw)
     {
-        horizontalLook = a;
+        horizontalLook = yaw;
     }
 
     void CameraRotation()

@@ -14,8 +14,8 @@ public class UIManager : MonoBehaviour
         Instance = this;
     }
 
-    public void UpdateBulletCounterText(string a)
+    public void UpdateBulletCounterText(string text)
     {
-        bulletCounter.text = a;
+        bulletCounter.text = text;
     }
 }

@@ -76,16 +76,16 @@ public class Weapon : MonoBehaviour
 
     /********************** Shooting ******************************/
 
-    public void BulletHitTheMan(bool a, ManAI b)
+    public void BulletHitTheMan(bool hit, ManAI target)
     {
-        hitTheMan = a;
-        man = b;
+        hitTheMan = hit;
+        man = target;
     }
 
-    public void BulletHitTheMan(bool a, Rigidbody b)
+    public void BulletHitTheMan(bool hit, Rigidbody body)
     {
-        hitTheMan = a;
-        rb = b;
+        hitTheMan = hit;
+        rb = body;
     }
 
     /// <summary>
@@ -150,9 +150,9 @@ public class Weapon : MonoBehaviour
         LoadMagazine();
     }
 
-    public void HideHandGrenade(bool a)
+    public void HideHandGrenade(bool hide)
     {
-        if (a)
+        if (hide)
         {
             fakeGrenade.gameObject.SetActive(false);
         }
