@@ -4,7 +4,7 @@ public class Weapon : MonoBehaviour
 {
     private void Awake()
     {
-        Manim = GetComponent<Animator>();
+        myAnim = GetComponent<Animator>();
     }
 
     public WeaponType type;
@@ -33,7 +33,7 @@ public class Weapon : MonoBehaviour
 
     public GameObject icon;
 
-    private Animator Manim;
+    private Animator myAnim;
 
     #region Grenade Launcher
 
@@ -47,7 +47,7 @@ public class Weapon : MonoBehaviour
 
     public void ShootGunFx()
     {
-        Manim.SetTrigger("Shoot");
+        myAnim.SetTrigger("Shoot");
         if(type == WeaponType.Hand)
         {
             return;
@@ -167,7 +167,7 @@ public class Weapon : MonoBehaviour
         {
             if(type != WeaponType.Grenade)
             {
-                Manim.SetTrigger("Reload");
+                myAnim.SetTrigger("Reload");
             }
             // Blocks firing until the reload finishes and LoadMagazine sets CanShoot again.
             CanShoot = false;
