@@ -56,7 +56,7 @@ public class Loader : MonoBehaviour
         background.rotation = Quaternion.Euler(Vector3.zero);
         // Each load puts the character back at x = -265 so the slide always starts from the same
         // place.
-        dude.transform.localPosition = new Vector3(-265, dude.transform.localPosition.y, dude.transform.localPosition.z);
+        dude.localPosition = new Vector3(-265, dude.localPosition.y, dude.localPosition.z);
 
         background.gameObject.SetActive(true);
         dude.gameObject.SetActive(true);

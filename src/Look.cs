@@ -79,10 +79,10 @@ public class Look : MonoBehaviour
     void PlayerRotation()
     {
         // Yaw turns the parent, while pitch turns only this transform.
-        Quaternion characterRot = Quaternion.Euler(transform.parent.transform.eulerAngles);
+        Quaternion characterRot = Quaternion.Euler(transform.parent.eulerAngles);
         horizontalVelocity = Mathf.Lerp(horizontalVelocity, horizontalLook, Time.deltaTime * 30);
         Quaternion deltaR = Quaternion.Euler(new Vector3(0, horizontalVelocity, 0));
-        transform.parent.transform.rotation = Quaternion.Lerp(characterRot, deltaR, Time.deltaTime * 20);
+        transform.parent.rotation = Quaternion.Lerp(characterRot, deltaR, Time.deltaTime * 20);
     }
 
     void GyroCheck()
