@@ -18,14 +18,11 @@ public class Look : MonoBehaviour
     {
         if (Input.touchCount > 0)
         {
-            Touch[] myTouches = Input.touches;
-
-            foreach (Touch aTouch in myTouches)
+            foreach (Touch aTouch in Input.touches)
             {
-                Vector2 aCoord = aTouch.position;
                 // Only drags on the right two thirds of the screen turn the view. Screen.width / 3
                 // is integer division.
-                if (aCoord.x > Screen.width / 3 && aTouch.phase == TouchPhase.Moved)
+                if (aTouch.position.x > Screen.width / 3 && aTouch.phase == TouchPhase.Moved)
                 {
                     verticalLook -= aTouch.deltaPosition.y * sensitivity * Time.deltaTime;
                     horizontalLook += aTouch.deltaPosition.x * sensitivity * Time.deltaTime;
